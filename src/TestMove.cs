@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Pushes the rigidbody along its forward axis until its speed reaches 130 units per second.
+/// </summary>
+public class TestMove : MonoBehaviour
+{
+
+	public float thrust;
+	public Rigidbody rb;
+	public Transform childTransform;
+	
+	public int smooth;
+	
+	void Start () 
+	{
+		rb = GetComponent<Rigidbody>();
+		// The field must already be assigned in the inspector, or this line throws.
+		childTransform = childTransform.GetComponent<Transform>();
+	}
+	
+	void LateUpdate () {
+		if (rb.velocity.magnitude <130.0f)
+		{
+			// Force is applied in LateUpdate, so the push scales with frame rate rather than
+			// physics steps.
+			rb.AddForce(transform.forward * thrust);
+		}
+	}
+	
+	
+}
