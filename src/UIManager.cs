@@ -169,7 +169,7 @@ public class UIManager : MonoBehaviour
 	
   public void breakOFF ()
   {
-    UIControl.isBrakesOn = true;
+    UIControl.isBrakesOn = false;
   }
 
   /// <summary>

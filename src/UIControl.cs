@@ -1,0 +1,4 @@
+public class UIControl
+{
+	public static bool isBrakesOn;
+}
