@@ -19,11 +19,9 @@ public class TestMove : MonoBehaviour
 		childTransform = childTransform.GetComponent<Transform>();
 	}
 	
-	void LateUpdate () {
+	void FixedUpdate () {
 		if (rb.velocity.magnitude <130.0f)
 		{
-			// Force is applied in LateUpdate, so the push scales with frame rate rather than
-			// physics steps.
 			rb.AddForce(transform.forward * thrust);
 		}
 	}

@@ -378,6 +378,7 @@ namespace UnityEngine
 			now += Time.deltaTime;
 			Time.time = (float)now;
 			Broadcast ("Start", true);
+			Broadcast ("FixedUpdate", false);
 			foreach (var g in objects.ToArray ())
 				foreach (var r in g.components.OfType<Rigidbody> ())
 					if (g.activeSelf)
