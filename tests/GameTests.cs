@@ -45,7 +45,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J1_SplashShowsOneInterstitialAt6sThenLoadsTheMenu ()
+	public void SplashShowsOneInterstitialAt6sThenLoadsTheMenu ()
 	{
 		Load ("Splash");
 		var slider = Find<splashManageScript> ().slider;
@@ -62,7 +62,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J1_NoSplashInterstitialWhenAdFree ()
+	public void NoSplashInterstitialWhenAdFree ()
 	{
 		Load ("Splash");
 		PlayerPrefs.SetInt ("adfree", 1);
@@ -71,7 +71,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J2_SoundSettingsAreSavedAndRestoredOnTheNextMenu ()
+	public void SoundSettingsAreSavedAndRestoredOnTheNextMenu ()
 	{
 		Load ("Menu");
 		Engine.Run (0.02f);
@@ -93,7 +93,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J3_ShopSellsARiderAboveItsPriceAndSelectsIt ()
+	public void ShopSellsARiderAboveItsPriceAndSelectsIt ()
 	{
 		Load ("Menu");
 		PlayerPrefs.SetInt ("TotalCoins", 250);
@@ -111,7 +111,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J3_ShopRefusesAnExactBalance ()
+	public void ShopRefusesAnExactBalance ()
 	{
 		Load ("Menu");
 		PlayerPrefs.SetInt ("TotalCoins", 200);
@@ -123,7 +123,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J4_StarsFillFromEachTracksBestScoreAndTheKeys ()
+	public void StarsFillFromEachTracksBestScoreAndTheKeys ()
 	{
 		Load ("Menu");
 		PlayerPrefs.SetInt ("Track2Score", 1600);
@@ -139,7 +139,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J5_MenuOpensTheStoreAfterARaceShowsCoinsAndStartsATrack ()
+	public void MenuOpensTheStoreAfterARaceShowsCoinsAndStartsATrack ()
 	{
 		Load ("Island");
 		Engine.Run (0.02f);
@@ -156,7 +156,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J6_HudShowsTheTrackDistanceAndCoins ()
+	public void HudShowsTheTrackDistanceAndCoins ()
 	{
 		Load ("City");
 		Engine.Run (1);
@@ -171,7 +171,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J7_EscapePausesWithAdsAndResumes ()
+	public void EscapePausesWithAdsAndResumes ()
 	{
 		Load ("Island");
 		Engine.Run (0.1f);
@@ -191,7 +191,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J7_NativeFrameWaitsWhileOfflineAndShowsOnceOnline ()
+	public void NativeFrameWaitsWhileOfflineAndShowsOnceOnline ()
 	{
 		Load ("Island");
 		Engine.Run (0.1f);
@@ -205,7 +205,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J7_EscapeDoesNothingWhileTheFailScreenShows ()
+	public void EscapeDoesNothingWhileTheFailScreenShows ()
 	{
 		Load ("Island");
 		Engine.Run (0.1f);
@@ -217,7 +217,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J8_PauseMenuRestartsTheTrackOrGoesBackToTheMenu ()
+	public void PauseMenuRestartsTheTrackOrGoesBackToTheMenu ()
 	{
 		Load ("HighWay");
 		Engine.Run (0.1f);
@@ -236,7 +236,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J9_NitroLockNitroOffBrakesAndCameraViews ()
+	public void NitroLockNitroOffBrakesAndCameraViews ()
 	{
 		Load ("Island");
 		Engine.Run (0.1f);
@@ -267,7 +267,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J10_LevelFailSavesDistanceAndCoinsThenRestarts ()
+	public void LevelFailSavesDistanceAndCoinsThenRestarts ()
 	{
 		Load ("Island");
 		PlayerPrefs.SetInt ("TotalCoins", 5);
@@ -287,7 +287,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J10_BestDistanceIsKeptOnlyWhenBeatenInWholeMetres ()
+	public void BestDistanceIsKeptOnlyWhenBeatenInWholeMetres ()
 	{
 		Load ("SlumCity");
 		Engine.Run (0.02f);
@@ -299,7 +299,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J10_EnvironmentWrapsAndEverySecondFailLoadsAdScene ()
+	public void EnvironmentWrapsAndEverySecondFailLoadsAdScene ()
 	{
 		Load ("Island");
 		PlayerPrefs.SetInt ("EnvironmentSelect", 2);
@@ -314,7 +314,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J11_EnvironmentFollowsEnvironmentSelect ()
+	public void EnvironmentFollowsEnvironmentSelect ()
 	{
 		foreach (var select in new[] { 0, 1, 2 })
 		{
@@ -331,7 +331,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J12_GameSoundsFollowTheSettings ()
+	public void GameSoundsFollowTheSettings ()
 	{
 		Load ("Island");
 		Engine.Run (0.02f);
@@ -352,7 +352,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J13_CrashOffersAReviveThatTheRewardAdGrants ()
+	public void CrashOffersAReviveThatTheRewardAdGrants ()
 	{
 		Load ("Island");
 		Engine.Run (1);
@@ -378,7 +378,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J13_TheReviveOfferRunsOutAfter5s ()
+	public void TheReviveOfferRunsOutAfter5s ()
 	{
 		Load ("Island");
 		Engine.Run (0.1f);
@@ -391,7 +391,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J14_RewardAdFailedSkippedOrBackLoadsAdSceneMuted ()
+	public void RewardAdFailedSkippedOrBackLoadsAdSceneMuted ()
 	{
 		foreach (var end in new Action<AdvrEventSystem>[] { ad => ad.OnAdFailed (), ad => ad.OnSkipClicked (2), ad => RewardDemoScript.instance.backBtn () })
 		{
@@ -407,7 +407,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J15_RewardedVideoGrantsCashOrBoosts ()
+	public void RewardedVideoGrantsCashOrBoosts ()
 	{
 		Load ("Menu");
 		Engine.Run (0.02f);
@@ -421,7 +421,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J16_AdNetworksAreSetUpWhenASceneStarts ()
+	public void AdNetworksAreSetUpWhenASceneStarts ()
 	{
 		AdsManager.Instance = new AdsManager ();
 		MenuController.showFrame = false;
@@ -436,7 +436,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J17_AdSceneShowsTheAirpushAdAfter2s ()
+	public void AdSceneShowsTheAirpushAdAfter2s ()
 	{
 		Load ("AdScene");
 		Engine.Run (1.9f);
@@ -446,7 +446,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J18_TrafficSpeedsUpTo130AndNoFurther ()
+	public void TrafficSpeedsUpTo130AndNoFurther ()
 	{
 		Load ("Island");
 		Engine.Run (2);
@@ -460,7 +460,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J19_LowFuelWarnsAtMostOnceIn3sThenFuelEnds ()
+	public void LowFuelWarnsAtMostOnceIn3sThenFuelEnds ()
 	{
 		Load ("Island");
 		Engine.Run (55);
