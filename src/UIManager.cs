@@ -38,22 +38,22 @@ public class UIManager : MonoBehaviour
 
 		// Maps the scene name to the LevelNumeber key: Island 1, City 2, HighWay 3, SlumCity 4.
 		// Any other scene leaves the stored value unchanged.
-		if (Application.loadedLevelName.ToString().Equals("Island")) 
+		if (Application.loadedLevelName.Equals("Island")) 
         {
 			PlayerPrefs.SetInt ("LevelNumeber", 1);
 		}
 
-		if (Application.loadedLevelName.ToString().Equals("City")) 
+		if (Application.loadedLevelName.Equals("City")) 
         {
 			PlayerPrefs.SetInt ("LevelNumeber", 2);
 		}
 
-		if (Application.loadedLevelName.ToString().Equals("HighWay")) 
+		if (Application.loadedLevelName.Equals("HighWay")) 
         {
 			PlayerPrefs.SetInt ("LevelNumeber", 3);
 		}
 
-		if (Application.loadedLevelName.ToString().Equals("SlumCity")) 
+		if (Application.loadedLevelName.Equals("SlumCity")) 
         {
 			PlayerPrefs.SetInt ("LevelNumeber", 4);
 		}
@@ -66,7 +66,7 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	public void UpdateStarMENULevelSelection()
   {
-		if (Application.loadedLevelName.ToString().Equals("Island")) 
+		if (Application.loadedLevelName.Equals("Island")) 
         {
 			thislevelScore = (int)GamePlayController.distanceTravelled;
 			if (thislevelScore > PlayerPrefs.GetInt ("Track1Score")) 
@@ -75,7 +75,7 @@ public class UIManager : MonoBehaviour
 			}
 		}
 
-		if (Application.loadedLevelName.ToString().Equals("City")) 
+		if (Application.loadedLevelName.Equals("City")) 
         {
 			thislevelScore = (int)GamePlayController.distanceTravelled;
 			if (thislevelScore > PlayerPrefs.GetInt ("Track2Score")) 
@@ -84,7 +84,7 @@ public class UIManager : MonoBehaviour
 			}
 		}
 
-		if (Application.loadedLevelName.ToString().Equals("HighWay")) 
+		if (Application.loadedLevelName.Equals("HighWay")) 
         {
 			thislevelScore = (int)GamePlayController.distanceTravelled;
 			if (thislevelScore > PlayerPrefs.GetInt ("Track3Score")) 
@@ -93,7 +93,7 @@ public class UIManager : MonoBehaviour
 			}
 		}
 
-		if (Application.loadedLevelName.ToString().Equals("SlumCity")) 
+		if (Application.loadedLevelName.Equals("SlumCity")) 
         {
 			thislevelScore = (int)GamePlayController.distanceTravelled;
 			if (thislevelScore > PlayerPrefs.GetInt ("Track4Score")) 

@@ -8,7 +8,7 @@ public class UniversalManager : MonoBehaviour
   // Use this for initialization
   void Start ()
   {
-        print("EnvironmentSelect : "+PlayerPrefs.GetInt("EnvironmentSelect").ToString());
+        print("EnvironmentSelect : "+PlayerPrefs.GetInt("EnvironmentSelect"));
         // 0 or a missing key gives day, 1 evening and 2 rain. Any other value changes nothing.
         if (PlayerPrefs.GetInt("EnvironmentSelect", 0) == 0)
         {

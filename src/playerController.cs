@@ -30,42 +30,42 @@ public class playerController : MonoBehaviour
                 // The six steps run in order, so the highest threshold passed wins. For example,
                 // 1600 passes 200, 1000 and 1500, so the fill ends at 0.3, and 10001 gives 1.0. A
                 // score of exactly 200 matches no step and keeps the current fill.
-                star1.fillAmount = PlayerPrefs.GetInt("Track1Score") > 200 ? (star1.fillAmount = 0.1f) : star1.fillAmount;
-                star1.fillAmount = PlayerPrefs.GetInt("Track1Score") > 1000 ? (star1.fillAmount = 0.15f) : star1.fillAmount;
-                star1.fillAmount = PlayerPrefs.GetInt("Track1Score") > 1500 ? (star1.fillAmount = 0.3f) : star1.fillAmount;
-                star1.fillAmount = PlayerPrefs.GetInt("Track1Score") > 2000 ? (star1.fillAmount = 0.5f) : star1.fillAmount;
-                star1.fillAmount = PlayerPrefs.GetInt("Track1Score") > 5000 ? (star1.fillAmount = 0.85f) : star1.fillAmount;
-                star1.fillAmount = PlayerPrefs.GetInt("Track1Score") > 10000 ? (star1.fillAmount = 1.0f) : star1.fillAmount;
+                star1.fillAmount = PlayerPrefs.GetInt("Track1Score") > 200 ? 0.1f : star1.fillAmount;
+                star1.fillAmount = PlayerPrefs.GetInt("Track1Score") > 1000 ? 0.15f : star1.fillAmount;
+                star1.fillAmount = PlayerPrefs.GetInt("Track1Score") > 1500 ? 0.3f : star1.fillAmount;
+                star1.fillAmount = PlayerPrefs.GetInt("Track1Score") > 2000 ? 0.5f : star1.fillAmount;
+                star1.fillAmount = PlayerPrefs.GetInt("Track1Score") > 5000 ? 0.85f : star1.fillAmount;
+                star1.fillAmount = PlayerPrefs.GetInt("Track1Score") > 10000 ? 1.0f : star1.fillAmount;
             }
 
             if (PlayerPrefs.GetInt("Track2Score") > 0)
             {
-                star2.fillAmount = PlayerPrefs.GetInt("Track2Score") > 200 ? (star2.fillAmount = 0.1f) : star2.fillAmount;
-                star2.fillAmount = PlayerPrefs.GetInt("Track2Score") > 1000 ? (star2.fillAmount = 0.15f) : star2.fillAmount;
-                star2.fillAmount = PlayerPrefs.GetInt("Track2Score") > 1500 ? (star2.fillAmount = 0.3f) : star2.fillAmount;
-                star2.fillAmount = PlayerPrefs.GetInt("Track2Score") > 2000 ? (star2.fillAmount = 0.5f) : star2.fillAmount;
-                star2.fillAmount = PlayerPrefs.GetInt("Track2Score") > 5000 ? (star2.fillAmount = 0.85f) : star2.fillAmount;
-                star2.fillAmount = PlayerPrefs.GetInt("Track2Score") > 10000 ? (star2.fillAmount = 1.0f) : star2.fillAmount;
+                star2.fillAmount = PlayerPrefs.GetInt("Track2Score") > 200 ? 0.1f : star2.fillAmount;
+                star2.fillAmount = PlayerPrefs.GetInt("Track2Score") > 1000 ? 0.15f : star2.fillAmount;
+                star2.fillAmount = PlayerPrefs.GetInt("Track2Score") > 1500 ? 0.3f : star2.fillAmount;
+                star2.fillAmount = PlayerPrefs.GetInt("Track2Score") > 2000 ? 0.5f : star2.fillAmount;
+                star2.fillAmount = PlayerPrefs.GetInt("Track2Score") > 5000 ? 0.85f : star2.fillAmount;
+                star2.fillAmount = PlayerPrefs.GetInt("Track2Score") > 10000 ? 1.0f : star2.fillAmount;
             }
 
             if (PlayerPrefs.GetInt("Track3Score") > 0)
             {
-                star3.fillAmount = PlayerPrefs.GetInt("Track3Score") > 200 ? (star3.fillAmount = 0.1f) : star3.fillAmount;
-                star3.fillAmount = PlayerPrefs.GetInt("Track3Score") > 1000 ? (star3.fillAmount = 0.15f) : star3.fillAmount;
-                star3.fillAmount = PlayerPrefs.GetInt("Track3Score") > 1500 ? (star3.fillAmount = 0.3f) : star3.fillAmount;
-                star3.fillAmount = PlayerPrefs.GetInt("Track3Score") > 2000 ? (star3.fillAmount = 0.5f) : star3.fillAmount;
-                star3.fillAmount = PlayerPrefs.GetInt("Track3Score") > 5000 ? (star3.fillAmount = 0.85f) : star3.fillAmount;
-                star3.fillAmount = PlayerPrefs.GetInt("Track3Score") > 10000 ? (star3.fillAmount = 1.0f) : star3.fillAmount;
+                star3.fillAmount = PlayerPrefs.GetInt("Track3Score") > 200 ? 0.1f : star3.fillAmount;
+                star3.fillAmount = PlayerPrefs.GetInt("Track3Score") > 1000 ? 0.15f : star3.fillAmount;
+                star3.fillAmount = PlayerPrefs.GetInt("Track3Score") > 1500 ? 0.3f : star3.fillAmount;
+                star3.fillAmount = PlayerPrefs.GetInt("Track3Score") > 2000 ? 0.5f : star3.fillAmount;
+                star3.fillAmount = PlayerPrefs.GetInt("Track3Score") > 5000 ? 0.85f : star3.fillAmount;
+                star3.fillAmount = PlayerPrefs.GetInt("Track3Score") > 10000 ? 1.0f : star3.fillAmount;
             }
 
             if (PlayerPrefs.GetInt("Track4Score") > 0)
             {
-                star4.fillAmount = PlayerPrefs.GetInt("Track4Score") > 200 ? (star4.fillAmount = 0.1f) : star4.fillAmount;
-                star4.fillAmount = PlayerPrefs.GetInt("Track4Score") > 1000 ? (star4.fillAmount = 0.15f) : star4.fillAmount;
-                star4.fillAmount = PlayerPrefs.GetInt("Track4Score") > 1500 ? (star4.fillAmount = 0.3f) : star4.fillAmount;
-                star4.fillAmount = PlayerPrefs.GetInt("Track4Score") > 2000 ? (star4.fillAmount = 0.5f) : star4.fillAmount;
-                star4.fillAmount = PlayerPrefs.GetInt("Track4Score") > 5000 ? (star4.fillAmount = 0.85f) : star4.fillAmount;
-                star4.fillAmount = PlayerPrefs.GetInt("Track4Score") > 10000 ? (star4.fillAmount = 1.0f) : star4.fillAmount;
+                star4.fillAmount = PlayerPrefs.GetInt("Track4Score") > 200 ? 0.1f : star4.fillAmount;
+                star4.fillAmount = PlayerPrefs.GetInt("Track4Score") > 1000 ? 0.15f : star4.fillAmount;
+                star4.fillAmount = PlayerPrefs.GetInt("Track4Score") > 1500 ? 0.3f : star4.fillAmount;
+                star4.fillAmount = PlayerPrefs.GetInt("Track4Score") > 2000 ? 0.5f : star4.fillAmount;
+                star4.fillAmount = PlayerPrefs.GetInt("Track4Score") > 5000 ? 0.85f : star4.fillAmount;
+                star4.fillAmount = PlayerPrefs.GetInt("Track4Score") > 10000 ? 1.0f : star4.fillAmount;
             }
 
         }
@@ -181,8 +181,7 @@ public class playerController : MonoBehaviour
                 {
                     // The new total is saved before the menu display is refreshed, so UpdateCoins
                     // reads the lowered value.
-                    int coins1 = PlayerPrefs.GetInt("TotalCoins") - 100;
-                    PlayerPrefs.SetInt("TotalCoins", coins1);
+                    PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 100);
                     MenuController.instance.UpdateCoins();
                     // Buying a rider also selects it and deselects all others, keeping exactly one
                     // selection flag at 0.
@@ -203,8 +202,7 @@ public class playerController : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("TotalCoins") > 200)
                 {
-                    int coins = PlayerPrefs.GetInt("TotalCoins") - 200;
-                    PlayerPrefs.SetInt("TotalCoins", coins);
+                    PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 200);
                     MenuController.instance.UpdateCoins();
                     PlayerPrefs.SetInt("buyplayer3", 1); PlayerPrefs.SetInt("selectPlayer2", 1);
                     PlayerPrefs.SetInt("selectPlayer1", 1); PlayerPrefs.SetInt("selectPlayer3", 0); PlayerPrefs.SetInt("selectPlayer4", 1);
@@ -221,8 +219,7 @@ public class playerController : MonoBehaviour
 
                 if (PlayerPrefs.GetInt("TotalCoins") > 300)
                 {
-                    int coins = PlayerPrefs.GetInt("TotalCoins") - 300;
-                    PlayerPrefs.SetInt("TotalCoins", coins);
+                    PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 300);
                     MenuController.instance.UpdateCoins();
                     PlayerPrefs.SetInt("buyplayer4", 1); PlayerPrefs.SetInt("selectPlayer2", 1);
                     PlayerPrefs.SetInt("selectPlayer1", 1); PlayerPrefs.SetInt("selectPlayer3", 1); PlayerPrefs.SetInt("selectPlayer4", 0);
