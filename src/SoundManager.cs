@@ -18,8 +18,7 @@ public class SoundManager : MonoBehaviour
 	public static bool fuelVol;
 	void Start()
 	{
-		// -1 equals SleepTimeout.NeverSleep, so the screen stays on during play.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// SM is set here rather than in Awake, so other scripts reaching SoundManager.SM before
 		// this Start runs find it null.
 		SM=this;

@@ -256,6 +256,7 @@ namespace UnityEngine
 
 	public static class AudioListener { public static float volume = 1; }
 	public static class Screen { public static int sleepTimeout; }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 	public static class RenderSettings { public static Material skybox; }
 	public static class Debug { public static void Log (object message) { Console.WriteLine (message); } }
 
