@@ -17,11 +17,11 @@ public class SoundCountroller : MonoBehaviour {
 	/// <summary>
 	/// Points at the most recently started instance; null until some Start runs.
 	/// </summary>
-	public static SoundCountroller obj1;
+	public static SoundCountroller instance;
 
 	// Use this for initialization
 	void Start () {
-		obj1 = this;
+		instance = this;
 		// 0 means music on and 1 means off; an unset key reads 0, so music starts on.
 		if (PlayerPrefs.GetInt("BG") == 0) 
 		{

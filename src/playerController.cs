@@ -194,7 +194,7 @@ public class playerController : MonoBehaviour
                 else
                 {
                     // The balance is unchanged; only the not-enough-coins panel is shown.
-                    shopController.obj1.enoughCoins.SetActive(true);
+                    shopController.instance.enoughCoins.SetActive(true);
                 }
             }
 
@@ -210,7 +210,7 @@ public class playerController : MonoBehaviour
                 }
                 else
                 {
-                    shopController.obj1.enoughCoins.SetActive(true);
+                    shopController.instance.enoughCoins.SetActive(true);
                 }
             }
 
@@ -227,7 +227,7 @@ public class playerController : MonoBehaviour
                 }
                 else
                 {
-                    shopController.obj1.enoughCoins.SetActive(true);
+                    shopController.instance.enoughCoins.SetActive(true);
                 }
             }
 

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class shopController : MonoBehaviour
 {
-	public static shopController obj1;
+	public static shopController instance;
 	public GameObject enoughCoins;
 
 	void Awake ()
 	{
-		obj1 = this;
+		instance = this;
 	}
 }

@@ -119,7 +119,7 @@ public class GameTests
 		Find<playerController> ().unLockButtonClick (3);
 		Assert.Equal (200, PlayerPrefs.GetInt ("TotalCoins"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("buyplayer3"));
-		Assert.True (shopController.obj1.enoughCoins.activeSelf);
+		Assert.True (shopController.instance.enoughCoins.activeSelf);
 	}
 
 	[Fact]
