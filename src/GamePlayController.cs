@@ -17,7 +17,7 @@ public class GamePlayController : MonoBehaviour
 		restartAllInvokes ();
 	}
 
-	public void abcc ()
+	public void updateHUD ()
 	{
 		distanceTravelled = playerBIKEControl.instance.transform.position.z - startZ;
 		UIManager.UM.distancetxt.text = UIManager.UM.distancetxt2.text = ((int)distanceTravelled).ToString ();
@@ -26,7 +26,7 @@ public class GamePlayController : MonoBehaviour
 
 	public void restartAllInvokes ()
 	{
-		InvokeRepeating ("abcc", 0.1f, 0.1f);
+		InvokeRepeating ("updateHUD", 0.1f, 0.1f);
 	}
 
 	public void cancalAllInvoke ()

@@ -46,7 +46,7 @@ public class RewardDemoScript : MonoBehaviour
         menu.SetActive(true);
         gameParent.SetActive(true);
         gameplayControllerScript.enabled = true;
-        gameplayControllerScript.abcc();
+        gameplayControllerScript.updateHUD();
         gameplayControllerScript.restartAllInvokes();
         if (VRSetup != null)
         {
