@@ -158,7 +158,7 @@ public class UIManager : MonoBehaviour
   {
     NitrousIndicator.Static.isNitrousOn = false;
     Camera.main.GetComponent <MotionBlur> ().enabled = false;
-    playerBIKEControl.isDoubleSpeed = 1.0f;
+    playerBIKEControl.speedFactor = 1.0f;
     SoundManager.SM.SoundsChk ();
   }
 

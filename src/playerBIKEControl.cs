@@ -9,7 +9,7 @@ public class playerBIKEControl : MonoBehaviour
 	/// <summary>
 	/// The speed factor of nitro.
 	/// </summary>
-	public static float isDoubleSpeed = 1;
+	public static float speedFactor = 1;
 	/// <summary>
 	/// Revives used: a crash while it is 0 offers a revive, later crashes fail the level.
 	/// </summary>
@@ -37,7 +37,7 @@ public class playerBIKEControl : MonoBehaviour
 	{
 		if (stopped)
 			return;
-		transform.position += transform.forward * (speed * isDoubleSpeed * (UIControl.isBrakesOn ? 0.5f : 1) * Time.deltaTime);
+		transform.position += transform.forward * (speed * speedFactor * (UIControl.isBrakesOn ? 0.5f : 1) * Time.deltaTime);
 		fuel -= Time.deltaTime;
 		if (fuel < 10)
 			SoundManager.SM.lowFuelSound ();

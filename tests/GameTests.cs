@@ -246,10 +246,10 @@ public class GameTests
 		Assert.True (ui.FireLock);
 		Engine.Run (0.06f);
 		Assert.False (ui.FireLock);
-		playerBIKEControl.isDoubleSpeed = 2;
+		playerBIKEControl.speedFactor = 2;
 		NitrousIndicator.Static.isNitrousOn = true;
 		ui.NosOFF ();
-		Assert.Equal (1, playerBIKEControl.isDoubleSpeed);
+		Assert.Equal (1, playerBIKEControl.speedFactor);
 		Assert.False (NitrousIndicator.Static.isNitrousOn || Camera.main.GetComponent<MotionBlur> ().enabled);
 		var bike = playerBIKEControl.instance.transform;
 		var z = bike.position.z;
