@@ -264,7 +264,7 @@ public class UIManager : MonoBehaviour
     print("Total Coins : " + PlayerPrefs.GetInt("TotalCoins"));
     mainscr.SetActive(false);
     lvlfail.SetActive(true);
-    if (!playerBIKEControl.FuelEndBool)
+    if (!playerBIKEControl.hasFuel)
     {
       FailReasonText.text = "FUEL END";
       FailReasonText2.text = "FUEL END";

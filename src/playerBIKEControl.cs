@@ -17,7 +17,7 @@ public class playerBIKEControl : MonoBehaviour
 	/// <summary>
 	/// True while the tank holds fuel, false once it runs dry.
 	/// </summary>
-	public static bool FuelEndBool;
+	public static bool hasFuel;
 	public float speed = 20;
 	public float fuel = 60;
 	public GameObject bikeLight, revivePanel;
@@ -30,7 +30,7 @@ public class playerBIKEControl : MonoBehaviour
 
 	void Start ()
 	{
-		FuelEndBool = true;
+		hasFuel = true;
 	}
 
 	void Update ()
@@ -44,7 +44,7 @@ public class playerBIKEControl : MonoBehaviour
 		if (fuel <= 0)
 		{
 			stopped = true;
-			FuelEndBool = false;
+			hasFuel = false;
 			UIManager.UM.levelFail ();
 		}
 	}
