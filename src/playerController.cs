@@ -21,7 +21,7 @@ public class playerController : MonoBehaviour
         // Use this for initialization
         void Start()
         {
-            player1Function();
+            refreshPlayers();
             star1 = star1.GetComponent<Image>();
             print("totat1scroe " + PlayerPrefs.GetInt("Track1Score"));
             // Scores of 0 or less leave the star at its scene fill.
@@ -74,7 +74,7 @@ public class playerController : MonoBehaviour
         /// Rebuilds every rider's buttons and the shown portrait from PlayerPrefs. Riders are
         /// checked in order 1 to 4, so if several read as selected, the last one sets both images.
         /// </summary>
-        public void player1Function()
+        public void refreshPlayers()
         {
             if (PlayerPrefs.GetInt("selectPlayer1") == 0)
             {
@@ -189,7 +189,7 @@ public class playerController : MonoBehaviour
                     PlayerPrefs.SetInt("selectPlayer1", 1); PlayerPrefs.SetInt("selectPlayer3", 1); PlayerPrefs.SetInt("selectPlayer4", 1);
                     // The redraw comes after every flag is written, so the shop reflects the
                     // purchase at once.
-                    player1Function();
+                    refreshPlayers();
                 }
                 else
                 {
@@ -206,7 +206,7 @@ public class playerController : MonoBehaviour
                     MenuController.instance.UpdateCoins();
                     PlayerPrefs.SetInt("buyplayer3", 1); PlayerPrefs.SetInt("selectPlayer2", 1);
                     PlayerPrefs.SetInt("selectPlayer1", 1); PlayerPrefs.SetInt("selectPlayer3", 0); PlayerPrefs.SetInt("selectPlayer4", 1);
-                    player1Function();
+                    refreshPlayers();
                 }
                 else
                 {
@@ -223,7 +223,7 @@ public class playerController : MonoBehaviour
                     MenuController.instance.UpdateCoins();
                     PlayerPrefs.SetInt("buyplayer4", 1); PlayerPrefs.SetInt("selectPlayer2", 1);
                     PlayerPrefs.SetInt("selectPlayer1", 1); PlayerPrefs.SetInt("selectPlayer3", 1); PlayerPrefs.SetInt("selectPlayer4", 0);
-                    player1Function();
+                    refreshPlayers();
                 }
                 else
                 {
@@ -243,26 +243,26 @@ public class playerController : MonoBehaviour
             {
                 PlayerPrefs.SetInt("selectPlayer1", 0);
                 PlayerPrefs.SetInt("selectPlayer2", 1); PlayerPrefs.SetInt("selectPlayer3", 1); PlayerPrefs.SetInt("selectPlayer4", 1);
-                player1Function();
+                refreshPlayers();
             }
 
             if (playernumberselect == 2)
             {
                 PlayerPrefs.SetInt("selectPlayer1", 1);
                 PlayerPrefs.SetInt("selectPlayer2", 0); PlayerPrefs.SetInt("selectPlayer3", 1); PlayerPrefs.SetInt("selectPlayer4", 1);
-                player1Function();
+                refreshPlayers();
             }
             if (playernumberselect == 3)
             {
                 PlayerPrefs.SetInt("selectPlayer1", 1); PlayerPrefs.SetInt("selectPlayer2", 1);
                 PlayerPrefs.SetInt("selectPlayer3", 0); PlayerPrefs.SetInt("selectPlayer4", 1);
-                player1Function();
+                refreshPlayers();
             }
             if (playernumberselect == 4)
             {
                 PlayerPrefs.SetInt("selectPlayer1", 1); PlayerPrefs.SetInt("selectPlayer2", 1); PlayerPrefs.SetInt("selectPlayer3", 1);
                 PlayerPrefs.SetInt("selectPlayer4", 0);
-                player1Function();
+                refreshPlayers();
             }
 
         }
