@@ -4,9 +4,9 @@ using Heyzap;
 public class HezapIncentivizedAD : MonoBehaviour {
 
 	/// <summary>
-	/// Reward id read by the display listener; it is set only when an ad is shown.
+	/// Read by the display listener; it is set only when an ad is shown.
 	/// </summary>
-	public string temp;
+	public string rewardId;
 
 	// Use this for initialization
 	void Start () {
@@ -19,9 +19,9 @@ public class HezapIncentivizedAD : MonoBehaviour {
 			{
 				// The user has watched the entire video and should be given a reward.
 
-				if (temp == "gm")
+				if (rewardId == "gm")
 					PlayerPrefs.SetInt ("cash", PlayerPrefs.GetInt ("cash") + 100);
-				else if (temp == "bstr")
+				else if (rewardId == "bstr")
 					PlayerPrefs.SetInt("boosts", PlayerPrefs.GetInt ("boosts") + 2);
 			} 
 			if (adState.Equals ("incentivized_result_incomplete")) 
@@ -42,7 +42,7 @@ public class HezapIncentivizedAD : MonoBehaviour {
 	{
 		if (HZIncentivizedAd.IsAvailable ()) {
 			HZIncentivizedAd.Show ();
-			temp = id;
+			rewardId = id;
 		}
 	}
 }
